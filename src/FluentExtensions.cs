@@ -4,14 +4,19 @@ using System.Linq.Expressions;
 using System.Reflection;
 using Telerik.OpenAccess.Metadata;
 using Telerik.OpenAccess.Metadata.Fluent;
-using Telerik.OpenAccess.Metadata.Fluent.Introspection;
-using Telerik.OpenAccess.Metadata.Fluent.Advanced;
 
 namespace OpenAccessFluent
 {
     public static class FluentExtensions
     {
-      
+        /// <summary>
+        /// Maps the property named by the expression with the column type that its BackendDBType
+        /// attribute gives for the backend.
+        /// </summary>
+        public static PropertyConfiguration HasColumnType<T, TProperty>(this MappingConfiguration<T> configuration, Expression<Func<T, TProperty>> expression, Backend backend)
+        {
+            return configuration.HasProperty(expression).HasColumnType(GetDBType(expression, backend));
+        }
 
         /// <summary>
         /// This reads the BackendDBType attribute of the property named by a lambda such as x =&gt;

@@ -3,15 +3,9 @@ using System.ComponentModel;
 using Telerik.OpenAccess;
 using Telerik.OpenAccess.Metadata;
 using Telerik.OpenAccess.Metadata.Fluent;
-using Telerik.OpenAccess.Metadata.Fluent.Advanced;
 using Telerik.OpenAccess.SPI.dataobjects;
-using Telerik.OpenAccess.Data.Common;
 using Telerik.OpenAccess.RT;
-using Telerik.OpenAccess.RT.Utilities;
 using Telerik.OpenAccess.SPI;
-using Telerik.OpenAccess.Query;
-using Telerik.OpenAccess.FetchOptimization;
-using Telerik.OpenAccess.Security.QueryableInterfaces;
 #pragma warning disable 1591
 
 namespace OpenAccessFluent

@@ -1,6 +1,5 @@
 using Telerik.OpenAccess.Metadata.Fluent;
 using Telerik.OpenAccess;
-using Telerik.OpenAccess.Metadata.Fluent.Advanced;
 
 namespace OpenAccessFluent
 {
