@@ -40,7 +40,7 @@ namespace OpenAccessFluent
         /// <summary>
         /// This returns a query over all MyClass rows, not a loaded list.
         /// </summary>
-        public IQueryable<MyClass> IPTypes
+        public IQueryable<MyClass> MyClasses
         {
             get { return this.GetAll<MyClass>(); }
         }

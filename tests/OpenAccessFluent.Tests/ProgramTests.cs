@@ -40,7 +40,7 @@ namespace OpenAccessFluent.Tests
         {
             using (var ctx = new FluentContext(Backend.MsSql))
             {
-                MyClass saved = ctx.IPTypes.Single();
+                MyClass saved = ctx.MyClasses.Single();
                 Assert.Equal(1, saved.ID);
                 Assert.Equal("name", saved.Name);
                 Assert.Equal("fullName", saved.FullName);
@@ -81,7 +81,7 @@ namespace OpenAccessFluent.Tests
                 ctx.SaveChanges();
                 Assert.False(first.OpenAccessEnhancedIsNew());
                 Assert.Equal(2, second.OpenAccessEnhancedGetObjectId());
-                Assert.Equal(new[] { "a", "b" }, ctx.IPTypes.Select(x => x.Name).OrderBy(x => x));
+                Assert.Equal(new[] { "a", "b" }, ctx.MyClasses.Select(x => x.Name).OrderBy(x => x));
             }
         }
 
