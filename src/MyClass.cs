@@ -150,13 +150,13 @@ namespace OpenAccessFluent
 			// When a manager is attached and the slot is not loaded yet, the value comes from the
 			// manager instead of the raw field.
 			if ((instance.OpenAccessEnhancedFlags) > 0) {
-				global::Telerik.OpenAccess.SPI.dataobjects.StateManager OpenAccessEnhancedStateManager_l = instance.OpenAccessEnhancedStateManager;
-				if (OpenAccessEnhancedStateManager_l != null) {
+				global::Telerik.OpenAccess.SPI.dataobjects.StateManager stateManager = instance.OpenAccessEnhancedStateManager;
+				if (stateManager != null) {
 					// Slot numbers follow the fieldInfos_1 order in the static constructor:
 					// FullName 0, ID 1, Name 2, each offset by the inherited field count.
 					int fieldNo = 0 + OpenAccessEnhancedInheritedFieldCount;
-					if (!OpenAccessEnhancedStateManager_l.isLoaded(instance, fieldNo))
-						return OpenAccessEnhancedStateManager_l.getStringField(instance, fieldNo, instance._fullName);
+					if (!stateManager.isLoaded(instance, fieldNo))
+						return stateManager.getStringField(instance, fieldNo, instance._fullName);
 				}
 			}
 			return instance._fullName;
@@ -165,11 +165,11 @@ namespace OpenAccessFluent
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public static void OpenAccessEnhancedSetFullName(MyClass instance, string val) {
 			if (instance.OpenAccessEnhancedFlags != 0) {
-				global::Telerik.OpenAccess.SPI.dataobjects.StateManager OpenAccessEnhancedStateManager_l = instance.OpenAccessEnhancedStateManager;
-                if (OpenAccessEnhancedStateManager_l != null) {
+				global::Telerik.OpenAccess.SPI.dataobjects.StateManager stateManager = instance.OpenAccessEnhancedStateManager;
+                if (stateManager != null) {
 				    // With a manager attached, the write goes through it with the old and new
 				    // values, and the field itself is assigned only when the manager replaces it.
-				    OpenAccessEnhancedStateManager_l.setStringField(instance, 0 + OpenAccessEnhancedInheritedFieldCount, instance._fullName, val);
+				    stateManager.setStringField(instance, 0 + OpenAccessEnhancedInheritedFieldCount, instance._fullName, val);
 				    return;
                 }
 			}
@@ -179,11 +179,11 @@ namespace OpenAccessFluent
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public static int OpenAccessEnhancedGetID(MyClass instance) {
 			if ((instance.OpenAccessEnhancedFlags) > 0) {
-				global::Telerik.OpenAccess.SPI.dataobjects.StateManager OpenAccessEnhancedStateManager_l = instance.OpenAccessEnhancedStateManager;
-				if (OpenAccessEnhancedStateManager_l != null) {
+				global::Telerik.OpenAccess.SPI.dataobjects.StateManager stateManager = instance.OpenAccessEnhancedStateManager;
+				if (stateManager != null) {
 					int fieldNo = 1 + OpenAccessEnhancedInheritedFieldCount;
-					if (!OpenAccessEnhancedStateManager_l.isLoaded(instance, fieldNo))
-						return OpenAccessEnhancedStateManager_l.getIntField(instance, fieldNo, instance._iD);
+					if (!stateManager.isLoaded(instance, fieldNo))
+						return stateManager.getIntField(instance, fieldNo, instance._iD);
 				}
 			}
 			return instance._iD;
@@ -192,9 +192,9 @@ namespace OpenAccessFluent
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public static void OpenAccessEnhancedSetID(MyClass instance, int val) {
 			if (instance.OpenAccessEnhancedFlags != 0) {
-				global::Telerik.OpenAccess.SPI.dataobjects.StateManager OpenAccessEnhancedStateManager_l = instance.OpenAccessEnhancedStateManager;
-                if (OpenAccessEnhancedStateManager_l != null) {
-				    OpenAccessEnhancedStateManager_l.setIntField(instance, 1 + OpenAccessEnhancedInheritedFieldCount, instance._iD, val);
+				global::Telerik.OpenAccess.SPI.dataobjects.StateManager stateManager = instance.OpenAccessEnhancedStateManager;
+                if (stateManager != null) {
+				    stateManager.setIntField(instance, 1 + OpenAccessEnhancedInheritedFieldCount, instance._iD, val);
 				    return;
                 }
 			}
@@ -204,11 +204,11 @@ namespace OpenAccessFluent
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public static string OpenAccessEnhancedGetName(MyClass instance) {
 			if ((instance.OpenAccessEnhancedFlags) > 0) {
-				global::Telerik.OpenAccess.SPI.dataobjects.StateManager OpenAccessEnhancedStateManager_l = instance.OpenAccessEnhancedStateManager;
-				if (OpenAccessEnhancedStateManager_l != null) {
+				global::Telerik.OpenAccess.SPI.dataobjects.StateManager stateManager = instance.OpenAccessEnhancedStateManager;
+				if (stateManager != null) {
 					int fieldNo = 2 + OpenAccessEnhancedInheritedFieldCount;
-					if (!OpenAccessEnhancedStateManager_l.isLoaded(instance, fieldNo))
-						return OpenAccessEnhancedStateManager_l.getStringField(instance, fieldNo, instance._name);
+					if (!stateManager.isLoaded(instance, fieldNo))
+						return stateManager.getStringField(instance, fieldNo, instance._name);
 				}
 			}
 			return instance._name;
@@ -217,9 +217,9 @@ namespace OpenAccessFluent
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public static void OpenAccessEnhancedSetName(MyClass instance, string val) {
 			if (instance.OpenAccessEnhancedFlags != 0) {
-				global::Telerik.OpenAccess.SPI.dataobjects.StateManager OpenAccessEnhancedStateManager_l = instance.OpenAccessEnhancedStateManager;
-                if (OpenAccessEnhancedStateManager_l != null) {
-				    OpenAccessEnhancedStateManager_l.setStringField(instance, 2 + OpenAccessEnhancedInheritedFieldCount, instance._name, val);
+				global::Telerik.OpenAccess.SPI.dataobjects.StateManager stateManager = instance.OpenAccessEnhancedStateManager;
+                if (stateManager != null) {
+				    stateManager.setStringField(instance, 2 + OpenAccessEnhancedInheritedFieldCount, instance._name, val);
 				    return;
                 }
 			}
