@@ -152,7 +152,7 @@ namespace OpenAccessFluent
 			if ((instance.OpenAccessEnhancedFlags) > 0) {
 				global::Telerik.OpenAccess.SPI.dataobjects.StateManager stateManager = instance.OpenAccessEnhancedStateManager;
 				if (stateManager != null) {
-					// Slot numbers follow the fieldInfos_1 order in the static constructor:
+					// Slot numbers follow the fieldInfos order in the static constructor:
 					// FullName 0, ID 1, Name 2, each offset by the inherited field count.
 					int fieldNo = 0 + OpenAccessEnhancedInheritedFieldCount;
 					if (!stateManager.isLoaded(instance, fieldNo))
@@ -331,13 +331,12 @@ namespace OpenAccessFluent
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		static MyClass() {
 		    OpenAccessEnhancedSlotCount = 3;
-			System.Reflection.FieldInfo[] fieldInfos_1 = new System.Reflection.FieldInfo[3];
-			fieldInfos_1[0] = typeof(MyClass).GetField("_fullName", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance);
-			fieldInfos_1[1] = typeof(MyClass).GetField("_iD", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance);
-			fieldInfos_1[2] = typeof(MyClass).GetField("_name", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance);
-			global::System.Type extensionKlazz_2 = null;
+			System.Reflection.FieldInfo[] fieldInfos = new System.Reflection.FieldInfo[3];
+			fieldInfos[0] = typeof(MyClass).GetField("_fullName", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance);
+			fieldInfos[1] = typeof(MyClass).GetField("_iD", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance);
+			fieldInfos[2] = typeof(MyClass).GetField("_name", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance);
 			// A fresh instance is handed to the registry together with the field list.
-			global::Telerik.OpenAccess.RT.PersistentClassesRegistry.RegisterType(typeof(MyClass), fieldInfos_1, extensionKlazz_2, new MyClass());
+			global::Telerik.OpenAccess.RT.PersistentClassesRegistry.RegisterType(typeof(MyClass), fieldInfos, null, new MyClass());
 		}
 		
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
