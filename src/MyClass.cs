@@ -249,15 +249,15 @@ namespace OpenAccessFluent
 			// with the accessors and the registered field array.
 			switch (no - OpenAccessEnhancedInheritedFieldCount) {
 				case 0: {
-						this._fullName = ((string)(this.OpenAccessEnhancedStateManager.replacingStringField(this, no)));
+						this._fullName = this.OpenAccessEnhancedStateManager.replacingStringField(this, no);
 						break;
 					}
 				case 1: {
-						this._iD = ((int)(this.OpenAccessEnhancedStateManager.replacingIntField(this, no)));
+						this._iD = this.OpenAccessEnhancedStateManager.replacingIntField(this, no);
 						break;
 					}
 				case 2: {
-						this._name = ((string)(this.OpenAccessEnhancedStateManager.replacingStringField(this, no)));
+						this._name = this.OpenAccessEnhancedStateManager.replacingStringField(this, no);
 						break;
 					}
 				default: throw new global::System.MemberAccessException("Internal error: struct slot access (replaceField_invalidSlotNumber, slot=-1)");
@@ -308,14 +308,14 @@ namespace OpenAccessFluent
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public virtual void OpenAccessEnhancedReplaceFields(int[] no) {
 			// A null array throws here, and an empty one does nothing.
-			for (int i = 0; (i < no.Length); i = (i + 1)) {
+			for (int i = 0; i < no.Length; i++) {
 				this.OpenAccessEnhancedReplaceField(no[i]);
 			}
 		}
 		
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public virtual void OpenAccessEnhancedProvideFields(int[] no) {
-			for (int i = 0; (i < no.Length); i = (i + 1)) {
+			for (int i = 0; i < no.Length; i++) {
 				this.OpenAccessEnhancedProvideField(no[i]);
 			}
 		}
@@ -331,7 +331,7 @@ namespace OpenAccessFluent
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		static MyClass() {
 		    OpenAccessEnhancedSlotCount = 3;
-			System.Reflection.FieldInfo[] fieldInfos = new System.Reflection.FieldInfo[3];
+			System.Reflection.FieldInfo[] fieldInfos = new System.Reflection.FieldInfo[OpenAccessEnhancedSlotCount];
 			fieldInfos[0] = typeof(MyClass).GetField("_fullName", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance);
 			fieldInfos[1] = typeof(MyClass).GetField("_iD", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance);
 			fieldInfos[2] = typeof(MyClass).GetField("_name", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance);
@@ -342,7 +342,7 @@ namespace OpenAccessFluent
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public static int OpenAccessEnhancedGetManagedFieldCount() {
 			// With no inherited fields, this is 3 + 0 = 3.
-			return 3 + OpenAccessEnhancedInheritedFieldCount;
+			return OpenAccessEnhancedSlotCount + OpenAccessEnhancedInheritedFieldCount;
 		}
 
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
